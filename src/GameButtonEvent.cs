@@ -11,7 +11,7 @@ public class GameButtonEvent : ButtonEvent {
     public GameObject m_PauseScreen;
     public UnityEngine.UI.Image m_ADImage;
 
-    private string textureUrl = "http://203.0.113.10/Download/chickenbaby/ad.png";
+    public string textureUrl = "http://203.0.113.10/Download/chickenbaby/ad.png";
     private bool isInternet = true;
 
     void Awake() {
@@ -46,6 +46,7 @@ public class GameButtonEvent : ButtonEvent {
         // tries again.
         if (www.error == null){
             GameData.ADTexture = www.texture;
+            ShowAD();
         }
     }
 

@@ -357,7 +357,12 @@ public class GameScreen : MonoBehaviour {
     }
 
     public void PlaySound() {
+        Audio audio = FindObjectOfType<Audio>();
         if(BeginScene.IsPlay){
+            audio.StopSound();
+        }else{
+            audio.PlaySound();
         }
+        BeginScene.IsPlay = !BeginScene.IsPlay;
     }
 }

@@ -17,7 +17,7 @@ public class Learn : MonoBehaviour {
 	void Start () {
         index = 1;
 
-        float h = (float)(Camera.main.pixelHeight / Camera.main.pixelWidth);
+        float h = (float)Camera.main.pixelHeight / Camera.main.pixelWidth;
 
         m_BJ960.gameObject.SetActive(false);
         image = m_ZY1136;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the scene's button handlers.
+/// </summary>
+public class ButtonEvent : MonoBehaviour {
+}
