@@ -28,7 +28,7 @@ namespace UnityEngine {
 				b.awoken = true;
 				Call(b, "Awake");
 			}
-			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started && b.enabled)) {
+			foreach (MonoBehaviour b in Behaviours().Where(b => b.awoken && !b.started && b.enabled)) {
 				b.started = true;
 				Call(b, "Start");
 			}
