@@ -127,6 +127,7 @@ public class Animal : MonoBehaviour {
 		state = i;
 		// The previous overlay is hidden before the new one is shown, so at most one is visible.
 		if(oldState == 3){
+			CancelInvoke("ShowJSSprite");
 			HideJSSprite();
 		}
 		if(oldState == 4){

@@ -86,6 +86,7 @@ public class GameButtonEvent : ButtonEvent {
     }
 
     public void BackHome() {
+        Time.timeScale = 1;
         Application.LoadLevel("BeginScene");
     }
 

@@ -157,6 +157,11 @@ namespace UnityEngine {
 			Engine.invokes.Add((this, methodName, Time.now + time));
 		}
 
+		/// Drops the pending Invokes of that method on this script.
+		public void CancelInvoke(string methodName) {
+			Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
+		}
+
 		/// Runs the routine to its first yield now, then one step a frame from the next frame on.
 		public void StartCoroutine(IEnumerator routine) {
 			if (routine.MoveNext()) {

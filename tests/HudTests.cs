@@ -62,9 +62,11 @@ public class HudTests {
 		foreach (var (leave, level) in new (System.Action<GameButtonEvent>, string)[] {
 				(m => m.BackHome(), "BeginScene"), (m => m.RePlayLearn2(), "NewLearn") }) {
 			Hud();
+			Scene.Find<GameButtonEvent>().PauseGame();
 			leave(Scene.Find<GameButtonEvent>());
 			Program.Wait(1 / 60f);
 			Assert.Equal(level, Application.loadedLevelName);
+			Assert.Equal(1, Time.timeScale);
 		}
 	}
 
