@@ -43,8 +43,7 @@ public class Animal : MonoBehaviour {
 		jgTime = 1000000;
 		oldJG = jgTime;
 		oldTime = time;
-		Vector3 dsdsd = new Vector3(0.85f,0.85f,1.0f);
-		transform.localScale = dsdsd;
+		transform.localScale = new Vector3(0.85f,0.85f,1.0f);
 		m_sprite = gameObject.GetComponent<SpriteRenderer>();
 		m_sprite.sortingOrder = -3;
 		// Frames load by name. With m_SName "yang", m_ZC 2 and m_JN 3, standing uses yang1–yang2
@@ -113,15 +112,14 @@ public class Animal : MonoBehaviour {
 			return;
 		}
 		m_frame = 0;
-		Vector3 oldScale = new Vector3 (0, 0, this.gameObject.transform.localScale.z);
-		iTween.scaleTo(gameObject, 0.1f, 0f, oldScale);
+		Vector3 endScale = new Vector3 (0, 0, this.gameObject.transform.localScale.z);
+		iTween.scaleTo(gameObject, 0.1f, 0f, endScale);
 		Invoke("ShowBoom",0.05f);
 		Destroy (gameObject, delTime);
 	}
 	private void ShowBoom(){
 		GameObject prefab = (GameObject)Resources.Load("Animal/Boom");
-		Vector3 poss = gameObject.transform.position;
-		Instantiate(prefab, poss, Quaternion.identity);	
+		Instantiate(prefab, gameObject.transform.position, Quaternion.identity);	
 	}
 	public void SetState(int i){
 		state = i;
