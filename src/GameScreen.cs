@@ -129,7 +129,7 @@ public class GameScreen : MonoBehaviour {
         GameData.State = 3;
 
         if ( Application.platform == RuntimePlatform.IPhonePlayer ) {
-            Social.ReportScore( (long)GameData.maxScore , "ChickbabyLevel" , UpDataScore );
+            Social.ReportScore( GameData.maxScore , "ChickbabyLevel" , UpDataScore );
         }
 
         // This appends the same "~" score list that GameData.GetData sends and then clears.
@@ -163,13 +163,13 @@ public class GameScreen : MonoBehaviour {
 
         m_OverScreen.SetActive( true );
         m_Mask.enabled = true;
-        OverScreen tmp = m_OverScreen.GetComponent<OverScreen>();
-        tmp.init( i );
+        OverScreen overScreen = m_OverScreen.GetComponent<OverScreen>();
+        overScreen.init( i );
 
         GameData.State = 3;
 
         if ( Application.platform == RuntimePlatform.IPhonePlayer ) {
-            Social.ReportScore( (long)GameData.maxScore , "ChickbabyLevel" , UpDataScore );
+            Social.ReportScore( GameData.maxScore , "ChickbabyLevel" , UpDataScore );
         }
         if (GameData.E == string.Empty) {
             GameData.E = GameData.score.ToString();
