@@ -11,21 +11,21 @@ public class Learn : MonoBehaviour {
     public UnityEngine.UI.Image m_ZY1136;
     private UnityEngine.UI.Image image;
 
-    private string url = "1136/zy";
+    private string path = "1136/zy";
     private int index = 1;
 
 	void Start () {
         index = 1;
 
-        float h = (float)Camera.main.pixelHeight / Camera.main.pixelWidth;
+        float aspect = (float)Camera.main.pixelHeight / Camera.main.pixelWidth;
 
         m_BJ960.gameObject.SetActive(false);
         image = m_ZY1136;
 
         // An aspect of 1.5 selects the 960 image set. Every other value uses the 1136 set.
-        if (h.ToString("0.0") == "1.5")
+        if (aspect.ToString("0.0") == "1.5")
         {
-            url = "960/zy";
+            path = "960/zy";
             m_BJ1136.gameObject.SetActive(false);
             m_BJ960.gameObject.SetActive(true);
             image = m_ZY960;
@@ -42,10 +42,10 @@ public class Learn : MonoBehaviour {
             return;
         }
 
-        string s = url + index;
+        string s = path + index;
         // The resource path is the set prefix plus the step number, for example "960/zy3".
-        Texture2D tmp = Resources.Load( s ) as Texture2D;
+        Texture2D texture = Resources.Load( s ) as Texture2D;
 
-        image.sprite = Sprite.Create( tmp , new Rect( 0 , 0 , tmp.width , tmp.height ) , new Vector2( 0.5f , 0.5f ) );
+        image.sprite = Sprite.Create( texture , new Rect( 0 , 0 , texture.width , texture.height ) , new Vector2( 0.5f , 0.5f ) );
     }
 }
