@@ -73,15 +73,15 @@ public class GameData : MonoBehaviour {
     /// deduction and true when the balance was too small. The balance is saved in both cases.
     /// </summary>
     public static bool MinusGold(  int g  ) {
-        bool ok = true;
+        bool notEnough = true;
         if ( gold >= g ) {
             gold -= g;
-            ok = false;
+            notEnough = false;
         }
 
         PlayerPrefs.SetInt( "Gold" , gold );
         PlayerPrefs.Save();
-        return ok;
+        return notEnough;
     }
 
     /// <summary>
