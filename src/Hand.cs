@@ -26,11 +26,11 @@ public class Hand : MonoBehaviour {
 
         gameObject.SetActive( true );
 
-        Vector3 vec2 = this.gameObject.transform.position;
+        Vector3 startPos = this.gameObject.transform.position;
         // Three moves queued with increasing delays: first to the start, then to the target at 1.5
         // s, then back at 3 s.
-        iTween.moveTo( gameObject , 0f , 0.25f , vec2 );
+        iTween.moveTo( gameObject , 0f , 0.25f , startPos );
         iTween.moveTo( gameObject , 0f , 1.5f , vec );
-        iTween.moveTo( gameObject , 0f , 3f , vec2 );
+        iTween.moveTo( gameObject , 0f , 3f , startPos );
     }
 }
